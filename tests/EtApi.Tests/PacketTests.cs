@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Alea.Api.Tests
 {
-    public class HeaderTests
+    public class PacketTests
     {
         [Fact]
         public void PacketHeaderCarriesMagicNumberCommandAndLengthAndRejectsBadOnes()
