@@ -130,7 +130,7 @@ namespace Alea.Api.Stubs
 
             // Close waits for the reader thread that runs this handler, so it runs on another one.
             if (command == Header.CommandTypeEnum.Exit)
-                ThreadPool.QueueUserWorkItem(state => Stop());
+                new Thread(Stop).Start();
         }
 
         static void SetProperties(ByteUnion payload, string[] properties)

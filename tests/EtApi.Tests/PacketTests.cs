@@ -1,3 +1,7 @@
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 namespace Alea.Api.Tests
@@ -27,6 +31,47 @@ namespace Alea.Api.Tests
             badLength.DataBytes = new byte[16];
             System.Array.Copy(new Header().DataBytes, badLength.DataBytes, 15);
             Assert.False(badLength.CheckHeaderFormat());
+        }
+
+        [Fact]
+        public void SocketDropsBadPacketsAndStillReadsTheNextGoodOne()
+        {
+            var received = new ConcurrentQueue<EtPacket>();
+            var socket = new EtSocket();
+            socket.PacketReceived += (sender, e) => received.Enqueue(e.Packet);
+            // Its reader must not count as the test's pending work under xunit's synchronization context.
+            SynchronizationContext.SetSynchronizationContext(null);
+            Assert.True(socket.Open(false));
+            try
+            {
+                using (var client = new UdpClient())
+                {
+                    var target = new IPEndPoint(IPAddress.Loopback, 27413);
+                    var packet = new EtPacket();
+                    packet.CreatePayload(Header.CommandTypeEnum.NoEvent);
+                    packet.Header.PacketType = Header.PacketTypeEnum.Streaming;
+
+                    // A payload one byte shorter than its header says.
+                    client.Send(packet.Header.DataBytes, 15, target);
+                    client.Send(new byte[7], 7, target);
+                    // A command type that the library does not know.
+                    packet.Header.CommandType = (Header.CommandTypeEnum)25;
+                    client.Send(packet.Header.DataBytes, 15, target);
+                    client.Send(packet.Payload.DataBytes, 8, target);
+
+                    packet.Header.CommandType = Header.CommandTypeEnum.NoEvent;
+                    packet.NoEvent.Timestamp = 42;
+                    client.Send(packet.Header.DataBytes, 15, target);
+                    client.Send(packet.Payload.DataBytes, 8, target);
+
+                    Assert.True(SpinWait.SpinUntil(() => !received.IsEmpty, 2000));
+                    Assert.Equal(42, Assert.Single(received).NoEvent.Timestamp);
+                }
+            }
+            finally
+            {
+                socket.Close();
+            }
         }
     }
 }

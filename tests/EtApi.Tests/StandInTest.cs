@@ -20,6 +20,16 @@ namespace Alea.Api.Tests
         protected EtServer _server;
         readonly List<Delegate> _callbacks = new List<Delegate>();
 
+        /// <summary>
+        /// The test host keeps pool threads of its own blocked, and each socket's reader blocks one
+        /// more; without room for them, a reader waits for the pool to grow, up to Open's timeout.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void MakeRoomForReaders()
+        {
+            ThreadPool.SetMinThreads(8, 8);
+        }
+
         protected void Start(params string[] script)
         {
             StartOn(27412, 27413, script);
