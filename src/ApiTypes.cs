@@ -921,7 +921,7 @@ namespace Alea.Api
             set
             {
                 UnicodeEncoding unicode = new UnicodeEncoding();
-                WriteInt32(0, (byte)unicode.GetByteCount(value));
+                WriteInt32(0, unicode.GetByteCount(value));
                 WriteBytes(4, unicode.GetBytes(value));
             }
         }
@@ -950,7 +950,7 @@ namespace Alea.Api
             set
             {
                 UnicodeEncoding unicode = new UnicodeEncoding();
-                WriteInt32(0, (byte)unicode.GetByteCount(value));
+                WriteInt32(0, unicode.GetByteCount(value));
                 WriteBytes(4, unicode.GetBytes(value));
             }
         }

@@ -12,7 +12,7 @@ namespace Alea.Api
     {
         EtSocket _socket;
         EtPacket _lastPacket;
-        AutoResetEvent _waitPacket;
+        AutoResetEvent _waitPacket;     // reset before each command: a late reply to an earlier one must not answer it
         Mutex _packetMutex;
         String _lastError;
         bool _isExitServer = false;
@@ -426,7 +426,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.ApplicationKey == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting application key ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -524,7 +525,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.ApplicationKey == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting application key ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -644,6 +646,7 @@ namespace Alea.Api
             // create header data
             p.Header.PacketType = Header.PacketTypeEnum.Command;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -662,7 +665,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.Version == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting version ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -675,12 +679,12 @@ namespace Alea.Api
                 _packetMutex.ReleaseMutex();
                 return ApiError.Server;
             }
-            _packetMutex.ReleaseMutex();
 
             major = _lastPacket.Version.Major;
             minor = _lastPacket.Version.Minor;
             device = (Int32)_lastPacket.Version.DeviceType;
             build = _lastPacket.Version.Build;
+            _packetMutex.ReleaseMutex();
 
             return ApiError.NoError;
 
@@ -715,6 +719,7 @@ namespace Alea.Api
             p.PerformCalibration.SlowMode           = slowMode;
             p.PerformCalibration.ImageName          = imageName;
             
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -733,7 +738,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.PerformCalibration == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting perform calibration ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -773,6 +779,7 @@ namespace Alea.Api
             p.StartCalibration.RandozimePoints = randomizePoints;
             p.StartCalibration.SkipBadPoints = skipBadPoints;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -791,7 +798,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.StartCalibration == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting start calibration ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -822,6 +830,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.StopCalibration);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
             
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -840,7 +849,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.StopCalibration == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting stop calibration ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -874,6 +884,7 @@ namespace Alea.Api
             p.CalibrationStatusClient.IsHot                     = isHot;
             p.CalibrationStatusClient.IsMoving                  = isMoving;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -892,7 +903,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.CalibrationStatusClient == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting calibration status client ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -926,6 +938,7 @@ namespace Alea.Api
 
             p.LoadCalibration.ProfileName = profileName;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -944,7 +957,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.LoadCalibration == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting load calibration ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -978,6 +992,7 @@ namespace Alea.Api
 
             p.SaveCalibration.ProfileName = profileName;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -996,7 +1011,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.SaveCalibration == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting save calibration ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1032,6 +1048,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.CalibrationSize);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
             
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1050,7 +1067,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.CalibrationSize == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting version ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1063,10 +1081,10 @@ namespace Alea.Api
                 _packetMutex.ReleaseMutex();
                 return ApiError.Server;
             }
-            _packetMutex.ReleaseMutex();
 
             width = _lastPacket.CalibrationSize.Width;
             height = _lastPacket.CalibrationSize.Height;
+            _packetMutex.ReleaseMutex();
 
             return ApiError.NoError;
         }
@@ -1091,6 +1109,7 @@ namespace Alea.Api
             p.ShowStatusWindow.Opacity      = opacity;
 
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1109,7 +1128,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.ShowStatusWindow == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting show status ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1141,6 +1161,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.HideEyeTrackingStatus);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1159,7 +1180,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.HideStatusWindow == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting hide status ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1191,6 +1213,7 @@ namespace Alea.Api
 
             p.DataStreaming.StreamingType = (byte)mode;
             
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1209,7 +1232,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.DataStreaming == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting data stream ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1240,6 +1264,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.ClientDisconnect);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
             
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1258,7 +1283,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.ClientDisconnect == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting data stream ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1345,6 +1371,7 @@ namespace Alea.Api
             p.AddBlickfang.Width    = blick.width;
             p.AddBlickfang.Height   = blick.height;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1363,7 +1390,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.AddBlickfang == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting add blickfang ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1394,6 +1422,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.ClearBlickfang);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1412,7 +1441,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.ClearBlickfang == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting clear blickfang status ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1443,6 +1473,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.Exit);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1461,7 +1492,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.QuitServer == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting quit server ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1497,6 +1529,7 @@ namespace Alea.Api
             p.SetCorrectionPoint.PositionX = targetX;
             p.SetCorrectionPoint.PositionY = targetY;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1515,7 +1548,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.SetCorrectionPoint == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting set correction point ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1553,6 +1587,7 @@ namespace Alea.Api
             p.SetBlinkParameter.MinDuration = minDuration;
             p.SetBlinkParameter.MaxDuration = maxDuration;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1571,7 +1606,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.SetBlinkParameter == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting set blink parameter ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1604,6 +1640,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.GetBlinkParameter);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1622,7 +1659,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.GetBlinkParameter == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting get blink ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1635,10 +1673,10 @@ namespace Alea.Api
                 _packetMutex.ReleaseMutex();
                 return ApiError.Server;
             }
-            _packetMutex.ReleaseMutex();
 
             minDuration = _lastPacket.GetBlinkParameter.MinDuration;
             maxDuration = _lastPacket.GetBlinkParameter.MaxDuration;
+            _packetMutex.ReleaseMutex();
 
             return ApiError.NoError;
 
@@ -1665,6 +1703,7 @@ namespace Alea.Api
             p.SetFixationParameter.MinDuration = minDuration;
             p.SetFixationParameter.MaxDispersion = maxDispersion;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1683,7 +1722,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.SetFixationParameter == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting set fixation parameter ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1716,6 +1756,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.GetFixationParameter);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1734,7 +1775,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.GetFixationParameter == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting get fixation ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1747,10 +1789,10 @@ namespace Alea.Api
                 _packetMutex.ReleaseMutex();
                 return ApiError.Server;
             }
-            _packetMutex.ReleaseMutex();
 
             minDuration = _lastPacket.GetFixationParameter.MinDuration;
             maxDispersion = _lastPacket.GetFixationParameter.MaxDispersion;
+            _packetMutex.ReleaseMutex();
 
             return ApiError.NoError;
         }
@@ -1773,6 +1815,7 @@ namespace Alea.Api
             p.SetGeneralParameter.ID        = ID;
             p.SetGeneralParameter.Value     = value;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1791,7 +1834,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.SetGeneralParameter == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting set general parameter ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1835,6 +1879,7 @@ namespace Alea.Api
 
             p.LoadAlphabet.AlphabetName = alphabetname;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1853,7 +1898,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.LoadAlphabet == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting load alphabet ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1900,6 +1946,7 @@ namespace Alea.Api
             p.Header.PacketType = Header.PacketTypeEnum.Command;
             
             p.StatusStreaming.StreamingType = (byte)mode;
+            _waitPacket.Reset();
              // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1918,7 +1965,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.StatusStreaming == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting status data stream ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -1971,6 +2019,7 @@ namespace Alea.Api
             p.CreatePayload(Header.CommandTypeEnum.GetWorkingRange);
             p.Header.PacketType = Header.PacketTypeEnum.Command;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -1989,7 +2038,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.GetWorkingRange == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting get working range packet ACK";
                 _packetMutex.ReleaseMutex();
@@ -2002,11 +2052,11 @@ namespace Alea.Api
                 _packetMutex.ReleaseMutex();
                 return ApiError.Server;
             }
-            _packetMutex.ReleaseMutex();
 
             workingRangeX = _lastPacket.GetWorkingRange.workingRangeX;
             workingRangeY = _lastPacket.GetWorkingRange.workingRangeY;
             workingRangeZ = _lastPacket.GetWorkingRange.workingRangeZ;
+            _packetMutex.ReleaseMutex();
 
             return ApiError.NoError;
        }
@@ -2048,6 +2098,7 @@ namespace Alea.Api
             p.CalibrationResult.P15             = P15;
             p.CalibrationResult.P16             = P16;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -2066,7 +2117,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.CalibrationResult == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting calibration result ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -2105,6 +2157,7 @@ namespace Alea.Api
             // create command payload
             p.GetGeneralParameter.ID  = ID;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -2123,7 +2176,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.GetGeneralParameter == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting get general packet ACK";
                 _packetMutex.ReleaseMutex();
@@ -2136,9 +2190,9 @@ namespace Alea.Api
                 _packetMutex.ReleaseMutex();
                 return ApiError.Server;
             }
-            _packetMutex.ReleaseMutex();
 
             value = _lastPacket.GetGeneralParameter.Value;
+            _packetMutex.ReleaseMutex();
 
 
             return ApiError.NoError;
@@ -2158,6 +2212,7 @@ namespace Alea.Api
             p.Header.PacketType = Header.PacketTypeEnum.Command;
             
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -2176,7 +2231,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.MonitorOff == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting monitor off ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -2209,6 +2265,7 @@ namespace Alea.Api
             p.SendTrigger.Message = message;
             
           
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -2227,7 +2284,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.SendTrigger == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting send trigger ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -2261,6 +2319,7 @@ namespace Alea.Api
 
             p.RecordData.Start = start;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -2279,7 +2338,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.RecordData == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting record data ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -2350,6 +2410,7 @@ namespace Alea.Api
             p.CalibrationResultEx.P15Right  = P15r;
             p.CalibrationResultEx.P16Right  = P16r;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -2368,7 +2429,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.CalibrationResultEx == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting calibration ex result ACK packet";
                 _packetMutex.ReleaseMutex();
@@ -2401,6 +2463,7 @@ namespace Alea.Api
 
             p.SystemMessage.MessageID = id;
 
+            _waitPacket.Reset();
             // Check if we were able to send packet
             if (!_socket.SendPacket(p))
             {
@@ -2419,7 +2482,8 @@ namespace Alea.Api
             _packetMutex.WaitOne();
 
             if (_lastPacket.SystemMessage == null ||
-                _lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack)
+                (_lastPacket.Header.PacketType != Header.PacketTypeEnum.Ack &&
+                 _lastPacket.Header.PacketType != Header.PacketTypeEnum.Error))
             {
                 _lastError = "EtApi: wrong packet received, expecting system message status ACK packet";
                 _packetMutex.ReleaseMutex();

@@ -3,9 +3,10 @@
  * them back on a background worker that raises PacketReceived for every well-formed pair. Open
  * uses the server flag to decide which address/port pair it listens on and which it sends to, so a
  * server and a client built with the same settings address each other. Set the address and port
- * properties before Open. Close stops the worker by closing the socket and then waits until the
- * worker reports that it has exited. A named mutex serializes sends. On the server side, a failed
- * receive blocks sending until a later packet is read successfully.
+ * properties before Open. Close stops the worker by closing the socket and then, unless a
+ * PacketReceived handler calls it, waits until the worker reports that it has exited. A named
+ * mutex serializes sends. On the server side, a failed receive blocks sending until a later
+ * packet is read successfully.
  */
 using System;
 using System.ComponentModel;
@@ -62,6 +63,11 @@ namespace Alea.Api
         /// </summary>
         private volatile bool _killed;
         private BackgroundWorker _readThread;
+        /// <summary>
+        /// The thread that runs the worker and its PacketReceived handlers; Close does not wait
+        /// for the worker when a handler calls it.
+        /// </summary>
+        private Thread _readerThread;
         /// <summary>
         /// Only read in ReadPacket's SocketException path.
         /// </summary>
@@ -163,8 +169,9 @@ namespace Alea.Api
                     Console.WriteLine(e.Message);
                 }
 
-                // wait until the read thread is killed
-                while (!_killed)
+                // wait until the read thread is killed, unless a handler on that thread called
+                // Close: the worker then exits when the handler returns
+                while (!_killed && Thread.CurrentThread != _readerThread)
                 {
                     // Polls every 10 ms; with no PacketReceived subscribers the worker only
                     // sleeps, so it notices _running within about 50 ms.
@@ -438,32 +445,39 @@ namespace Alea.Api
         private void backgroundWorker_DoRead(object sender, DoWorkEventArgs e)
         {
             // This is a low-level thread that reads the socket however it does no immediate processing.
+            _readerThread = Thread.CurrentThread;
             Thread.CurrentThread.Priority = ThreadPriority.Highest;
 
-            while (_running)
+            try
             {
-                // wait for the event
-                if (PacketReceived == null)
+                while (_running)
                 {
-                    // With no subscribers, nothing is read and incoming datagrams stay in the
-                    // socket's receive buffer.
-                    Thread.Sleep(50);
-                    continue;
-                }
+                    // wait for the event
+                    if (PacketReceived == null)
+                    {
+                        // With no subscribers, nothing is read and incoming datagrams stay in the
+                        // socket's receive buffer.
+                        Thread.Sleep(50);
+                        continue;
+                    }
 
-                // Blocks until a datagram arrives or the socket is closed; returns null for any
-                // rejected or failed read.
-                var packet = ReadPacket();
-                if (packet != null)
-                {
-                    // Handlers run on this high-priority worker thread, so a slow handler delays
-                    // the next read.
-                    PacketReceived(this, new EtPacketReceivedArgs(packet));
+                    // Blocks until a datagram arrives or the socket is closed; returns null for any
+                    // rejected or failed read.
+                    var packet = ReadPacket();
+                    if (packet != null)
+                    {
+                        // Handlers run on this high-priority worker thread, so a slow handler delays
+                        // the next read.
+                        PacketReceived?.Invoke(this, new EtPacketReceivedArgs(packet));
+                    }
                 }
             }
-
-            // Reached only after _running turns false; this is the signal Close waits for.
-            _killed = true;
+            finally
+            {
+                // Reached after _running turns false or a handler throws; this is the signal Close
+                // waits for.
+                _killed = true;
+            }
         }
         #endregion
     }

@@ -128,9 +128,8 @@ namespace Alea.Api.Stubs
                     _socket.SendPacket(line.Packet);
             }
 
-            // Close waits for the reader thread that runs this handler, so it runs on another one.
             if (command == Header.CommandTypeEnum.Exit)
-                new Thread(Stop).Start();
+                Stop();
         }
 
         static void SetProperties(ByteUnion payload, string[] properties)

@@ -67,6 +67,28 @@ namespace Alea.Api.Tests
         }
 
         [Fact]
+        public void AReplyThatComesAfterItsCommandTimedOutDoesNotAnswerTheNextCommand()
+        {
+            var slowCallback = new ManualResetEventSlim();
+            int lastNoEvent = 0;
+            Start("DataStreaming Streaming NoEvent Timestamp=1",
+                "HideEyeTrackingStatus Streaming NoEvent Timestamp=2");
+            _api.SetNoEventCB64(Pointer(new NoEventDelegate((ref NoEventData d, IntPtr u) =>
+            {
+                slowCallback.Wait();
+                lastNoEvent = d.timeStamp;
+            })), IntPtr.Zero);
+            Assert.Equal(NoError, _api.Open("Tests"));
+            Assert.Equal(NoError, _api.DataStreaming(1));
+
+            // The reply waits behind the slow callback until the command has given up.
+            Assert.Equal(ApiError.Timeout, _api.HideStatusWindow());
+            slowCallback.Set();
+            Assert.True(SpinWait.SpinUntil(() => lastNoEvent == 2, 2000));
+            Assert.Equal(NoError, _api.SetCorrectionPoint(640, 360));
+        }
+
+        [Fact]
         public void ACallbackClearedWithAddressZeroIsNoLongerCalled()
         {
             int saccades = 0;

@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Alea.Api.Tests
@@ -71,6 +72,38 @@ namespace Alea.Api.Tests
             finally
             {
                 socket.Close();
+            }
+        }
+
+        [Fact]
+        public void CloseReturnsWhenAHandlerThrowsOrClosesTheSocketItself()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            var packet = new EtPacket();
+            packet.CreatePayload(Header.CommandTypeEnum.NoEvent);
+            packet.Header.PacketType = Header.PacketTypeEnum.Streaming;
+            foreach (bool throws in new[] { true, false })
+            {
+                var socket = new EtSocket();
+                var handled = new ManualResetEventSlim();
+                socket.PacketReceived += (sender, e) =>
+                {
+                    if (!throws)
+                        socket.Close();
+                    handled.Set();
+                    if (throws)
+                        throw new System.InvalidOperationException("the handler failed");
+                };
+                Assert.True(socket.Open(false));
+                using (var client = new UdpClient())
+                {
+                    var target = new IPEndPoint(IPAddress.Loopback, 27413);
+                    client.Send(packet.Header.DataBytes, 15, target);
+                    client.Send(packet.Payload.DataBytes, 8, target);
+                }
+                Assert.True(handled.Wait(2000));
+                Task closed = Task.Run(socket.Close);
+                Assert.True(SpinWait.SpinUntil(() => closed.IsCompleted, 2000));
             }
         }
     }
