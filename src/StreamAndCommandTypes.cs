@@ -23,16 +23,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(8u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(8u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(8u, dst[0]);
+                base.WriteInt64(8u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -40,16 +35,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(16u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(16u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(16u, dst[0]);
+                base.WriteInt64(16u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -57,16 +47,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(24u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(24u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(24u, dst[0]);
+                base.WriteInt64(24u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -74,16 +59,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(32u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(32u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(32u, dst[0]);
+                base.WriteInt64(32u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -91,16 +71,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(40u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(40u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(40u, dst[0]);
+                base.WriteInt64(40u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -108,16 +83,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(48u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(48u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(48u, dst[0]);
+                base.WriteInt64(48u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -125,16 +95,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(56u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(56u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(56u, dst[0]);
+                base.WriteInt64(56u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -142,16 +107,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(64u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(64u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(64u, dst[0]);
+                base.WriteInt64(64u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -159,16 +119,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(72u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(72u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(72u, dst[0]);
+                base.WriteInt64(72u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -176,16 +131,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(80u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(80u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(80u, dst[0]);
+                base.WriteInt64(80u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -193,16 +143,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(88u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(88u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(88u, dst[0]);
+                base.WriteInt64(88u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -210,16 +155,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(96u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(96u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(96u, dst[0]);
+                base.WriteInt64(96u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -227,16 +167,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(104u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(104u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(104u, dst[0]);
+                base.WriteInt64(104u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -244,16 +179,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(112u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(112u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(112u, dst[0]);
+                base.WriteInt64(112u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -261,16 +191,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(120u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(120u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(120u, dst[0]);
+                base.WriteInt64(120u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -278,16 +203,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(128u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(128u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(128u, dst[0]);
+                base.WriteInt64(128u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -295,16 +215,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(136u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(136u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(136u, dst[0]);
+                base.WriteInt64(136u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -312,16 +227,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(144u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(144u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(144u, dst[0]);
+                base.WriteInt64(144u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -329,16 +239,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(152u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(152u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(152u, dst[0]);
+                base.WriteInt64(152u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -346,16 +251,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(160u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(160u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(160u, dst[0]);
+                base.WriteInt64(160u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -363,16 +263,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(168u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(168u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(168u, dst[0]);
+                base.WriteInt64(168u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -380,16 +275,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(176u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(176u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(176u, dst[0]);
+                base.WriteInt64(176u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -397,16 +287,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(184u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(184u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(184u, dst[0]);
+                base.WriteInt64(184u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -414,16 +299,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(192u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(192u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(192u, dst[0]);
+                base.WriteInt64(192u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -431,16 +311,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(200u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(200u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(200u, dst[0]);
+                base.WriteInt64(200u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -448,16 +323,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(208u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(208u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(208u, dst[0]);
+                base.WriteInt64(208u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -465,16 +335,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(216u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(216u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(216u, dst[0]);
+                base.WriteInt64(216u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -482,16 +347,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(224u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(224u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(224u, dst[0]);
+                base.WriteInt64(224u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -499,16 +359,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(232u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(232u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(232u, dst[0]);
+                base.WriteInt64(232u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -516,16 +371,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(240u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(240u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(240u, dst[0]);
+                base.WriteInt64(240u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -533,16 +383,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(248u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(248u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(248u, dst[0]);
+                base.WriteInt64(248u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -550,16 +395,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(256u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(256u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(256u, dst[0]);
+                base.WriteInt64(256u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -567,16 +407,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(264u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(264u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(264u, dst[0]);
+                base.WriteInt64(264u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -584,16 +419,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(272u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(272u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(272u, dst[0]);
+                base.WriteInt64(272u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -601,16 +431,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(280u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(280u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(280u, dst[0]);
+                base.WriteInt64(280u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -618,16 +443,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(288u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(288u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(288u, dst[0]);
+                base.WriteInt64(288u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -635,16 +455,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(296u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(296u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(296u, dst[0]);
+                base.WriteInt64(296u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -652,16 +467,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(304u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(304u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(304u, dst[0]);
+                base.WriteInt64(304u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -669,16 +479,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(312u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(312u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(312u, dst[0]);
+                base.WriteInt64(312u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -686,16 +491,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(320u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(320u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(320u, dst[0]);
+                base.WriteInt64(320u, BitConverter.DoubleToInt64Bits(value));
             }
         }
     }
@@ -1168,16 +968,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(4u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(4u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(4u, dst[0]);
+                base.WriteInt64(4u, BitConverter.DoubleToInt64Bits(value));
             }
         }
     }
@@ -1201,16 +996,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(4u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(4u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(4u, dst[0]);
+                base.WriteInt64(4u, BitConverter.DoubleToInt64Bits(value));
             }
         }
     }
@@ -1226,16 +1016,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(0u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(0u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(0u, dst[0]);
+                base.WriteInt64(0u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -1243,16 +1028,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(8u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(8u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(8u, dst[0]);
+                base.WriteInt64(8u, BitConverter.DoubleToInt64Bits(value));
             }
         }
 
@@ -1260,16 +1040,11 @@ namespace Alea.Api
         {
             get
             {
-                long[] src = new long[] { base.ReadInt64(16u) };
-                double[] dst = new double[1];
-                Buffer.BlockCopy(src, 0, dst, 0, 8);
-                return dst[0];
+                return BitConverter.Int64BitsToDouble(base.ReadInt64(16u));
             }
             set
             {
-                long[] dst = new long[1];
-                Buffer.BlockCopy(new double[] { value }, 0, dst, 0, 8);
-                base.WriteInt64(16u, dst[0]);
+                base.WriteInt64(16u, BitConverter.DoubleToInt64Bits(value));
             }
         }
     }
