@@ -188,7 +188,7 @@ namespace Alea.Api
             }
         }
 
-        public Boolean RandozimePoints
+        public Boolean RandomizePoints
         {
             get
             {

@@ -776,7 +776,7 @@ namespace Alea.Api
             p.StartCalibration.EyeType = (StartCalibration.EyeTypeEnum)eye;
             p.StartCalibration.Improvement = calibrationImprovement;
             p.StartCalibration.NumberOfPoints = noPoints;
-            p.StartCalibration.RandozimePoints = randomizePoints;
+            p.StartCalibration.RandomizePoints = randomizePoints;
             p.StartCalibration.SkipBadPoints = skipBadPoints;
 
             _waitPacket.Reset();
