@@ -1303,53 +1303,53 @@ namespace Alea.Api
         }
         public ApiError SetRawDataCB(Int32 address, IntPtr userData)
         {
-            return SetRawDataCB64((Int64)address, userData);
+            return SetRawDataCB64(address, userData);
 
         }
         public ApiError SetFixationCB(Int32 address, IntPtr userData)
         {
-            return SetFixationCB64((Int64)address, userData);
+            return SetFixationCB64(address, userData);
         }
 
         public ApiError SetSaccadeCB(Int32 address, IntPtr userData)
         {
-            return SetSaccadeCB64((Int64)address, userData);
+            return SetSaccadeCB64(address, userData);
         }
 
         public ApiError SetBlinkCB(Int32 address, IntPtr userData)
         {
-            return SetBlinkCB64((Int64)address, userData);
+            return SetBlinkCB64(address, userData);
         }
 
         public ApiError SetNoEventCB(Int32 address, IntPtr userData)
         {
-            return SetNoEventCB64((Int64)address, userData);
+            return SetNoEventCB64(address, userData);
         }
         public ApiError SetBlickfangActivationCB(Int32 address, IntPtr userData)
         {
-            return SetBlickfangActivationCB64((Int64)address, userData);
+            return SetBlickfangActivationCB64(address, userData);
         }
 
         public ApiError SetCalibrationStatusCB(Int32 address, IntPtr userData)
         {
-            return SetCalibrationStatusCB64((Int64)address, userData);
+            return SetCalibrationStatusCB64(address, userData);
         }
 
         public ApiError SetCalibrationDoneCB(Int32 address, IntPtr userData)
         {
-            return SetCalibrationDoneCB64((Int64)address, userData);
+            return SetCalibrationDoneCB64(address, userData);
 
         }
 
         public ApiError SetErrorCB(Int32 address, IntPtr userData)
         {
-            return SetErrorCB64((Int64)address, userData);
+            return SetErrorCB64(address, userData);
 
         }
 
         public ApiError SetGeneralDataCB(Int32 address, IntPtr userData)
         {
-            return SetGeneralDataCB64((Int64)address, userData);
+            return SetGeneralDataCB64(address, userData);
         }
 
         public ApiError AddBlickfang(Blickfang blick)
@@ -1862,7 +1862,7 @@ namespace Alea.Api
 
         public ApiError SetEyeGestureCB(Int32 address, IntPtr userData)
         {
-            return SetEyeGestureCB64((Int64) address, userData);
+            return SetEyeGestureCB64(address, userData);
         }
         public ApiError LoadAlphabet(string alphabetname)
         {
@@ -2063,7 +2063,7 @@ namespace Alea.Api
 
         public ApiError SetDesktopEventCB(Int32 address, IntPtr userData)
         {
-            return SetDesktopEventCB64((Int64)address, userData);
+            return SetDesktopEventCB64(address, userData);
         }
 
         public ApiError CalibrationResult(int P1, int P2, int P3, int P4, int P5,
@@ -2138,7 +2138,7 @@ namespace Alea.Api
 
         public ApiError SetCalibrationResultCB(Int32 address, IntPtr userData)
         {
-            return SetCalibrationResultCB64((Int64)address, userData);
+            return SetCalibrationResultCB64(address, userData);
         }
         public ApiError GetGeneralParameter2(Int32 ID, out double value)
         {
@@ -2503,18 +2503,18 @@ namespace Alea.Api
 
         public ApiError SetCalibrationResultExCB(Int32 address, IntPtr userData)
         {
-            return SetCalibrationResultExCB64((Int64)address, userData);
+            return SetCalibrationResultExCB64(address, userData);
         }
 
         public ApiError SetSystemMessageCB(Int32 address, IntPtr userData)
         {
-            return SetSystemMessageCB64((Int64)address, userData);
+            return SetSystemMessageCB64(address, userData);
         }
 
 
         public ApiError SetEyeStatusCB(Int32 address, IntPtr userData)
         {
-            return SetEyeStatusCB64((Int64)address, userData);
+            return SetEyeStatusCB64(address, userData);
         }
     }
 

@@ -63,14 +63,12 @@ namespace Alea.Api
 
         public bool CheckHeaderFormat()
         {
-            int realLength = _data.Length;
-            if (realLength != 15)
+            if (_data.Length != 15)
             {
                 return false;
             }
 
-            long realMagicNumber = this.MagicNumber;
-            if (realMagicNumber != 7667478153898399430)
+            if (this.MagicNumber != 7667478153898399430)
             {
                 return false;
             }
