@@ -8,7 +8,7 @@ using Xunit;
 namespace Alea.Api.Tests
 {
     /// <summary>
-    /// The error paths that the jobs rest on.
+    /// The error paths that the use cases rest on.
     /// </summary>
     public class ErrorPathTests : StandInTest
     {

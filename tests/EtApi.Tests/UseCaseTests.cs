@@ -9,9 +9,9 @@ using Xunit;
 namespace Alea.Api.Tests
 {
     /// <summary>
-    /// One test for each job of the library, against the stand-in server.
+    /// One test for each use case of IEtApi, against the stand-in server.
     /// </summary>
-    public class JobTests : StandInTest
+    public class UseCaseTests : StandInTest
     {
         [Fact]
         public void Connect()
